@@ -39,7 +39,7 @@ def rpc(m):
     out = b'\x81' + struct.pack('<H', len(c.description))
     out += b''.join(bytes(6) + b'\xe7\x40\x1f' + C + bv(d[0]) for d in c.description)
     for row in c:
-        out += b'\xd1' + b''.join(struct.pack('<H', len(u(str(x)))) + u(str(x)) for x in row)
+        out += b'\xd1' + b''.join(token(b'', u(str(x))) for x in row)
     return out + DONE
 
 
