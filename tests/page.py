@@ -21,11 +21,11 @@ passed = 0
 try:
     for _ in range(60):
         try:
-            get()
+            page = get()
             break
         except OSError:
             time.sleep(2)
-    states = pick(get(), 'ddlCountry', ddlCountry='1')
+    states = pick(page, 'ddlCountry', ddlCountry='1')
     assert options(states, 'ddlState') == [CHOOSE, ('1', 'تهران'), ('2', 'فارس')], 'country'
     passed += 1
     cities = pick(states, 'ddlState', ddlCountry='1', ddlState='1')
