@@ -35,26 +35,32 @@ namespace DinamicDDL
         {
             strSqlCmd = "select * from tbl_state where countryid=@countryid";
             cmd = new SqlCommand(strSqlCmd, con);
-            cmd.Parameters.AddWithValue("@countryid", ddlCountry.SelectedIndex);
+            cmd.Parameters.AddWithValue("@countryid", ddlCountry.SelectedValue);
 
             if (con.State != System.Data.ConnectionState.Open)
             {
                 con.Open();
             }
 
-            // The reader streams rows, so the connection must stay open until DataBind has read
-            // them all.
-            dr = cmd.ExecuteReader();
-            ddlState.DataSource = dr;
-            ddlState.DataTextField = "state";
-            ddlState.DataValueField = "id";
+            try
+            {
+                // The reader streams rows, so the connection must stay open until DataBind has read
+                // them all.
+                dr = cmd.ExecuteReader();
+                ddlState.DataSource = dr;
+                ddlState.DataTextField = "state";
+                ddlState.DataValueField = "id";
 
-            ddlState.DataBind();
-            // DataBind replaces the list items, so the placeholder (value "0") has to be inserted
-            // after binding.
-            ddlState.Items.Insert(0, new ListItem("-انتخاب کنید-", "0"));
-            if (con.State != System.Data.ConnectionState.Closed)
-                con.Close();
+                ddlState.DataBind();
+                // DataBind replaces the list items, so the placeholder (value "0") has to be inserted
+                // after binding.
+                ddlState.Items.Insert(0, new ListItem("-انتخاب کنید-", "0"));
+            }
+            finally
+            {
+                if (con.State != System.Data.ConnectionState.Closed)
+                    con.Close();
+            }
 
         }
 
@@ -70,13 +76,19 @@ namespace DinamicDDL
                 con.Open();
             }
 
-            dr = cmd.ExecuteReader();
-            ddlCity.DataSource = dr;
-            ddlCity.DataTextField = "city";
-            ddlCity.DataBind();
-            ddlCity.Items.Insert(0, new ListItem("-انتخاب کنید-", "0"));
-            if (con.State != System.Data.ConnectionState.Closed)
-                con.Close();
+            try
+            {
+                dr = cmd.ExecuteReader();
+                ddlCity.DataSource = dr;
+                ddlCity.DataTextField = "city";
+                ddlCity.DataBind();
+                ddlCity.Items.Insert(0, new ListItem("-انتخاب کنید-", "0"));
+            }
+            finally
+            {
+                if (con.State != System.Data.ConnectionState.Closed)
+                    con.Close();
+            }
 
         }
 
